@@ -18,7 +18,7 @@ namespace RemDisplay {
 
                 // read all characters that's currently in the buffer and append buffer
                 // When LF NOT detected, then simply do nothing but wait until the rest of line arrives.
-                while ((ch = port.ReadByte()) >= 0) {
+                while (port.BytesToRead > 0 && (ch = port.ReadByte()) >= 0) {
                     // if new line detected
                     if (ch == '\n' || ch == '\r') {
                         // interpret the line received

@@ -32,9 +32,10 @@ namespace RemDisplay {
                 catch (Exception e1) {
                     // Failed opens are retried every tick, so the message is shown only once until
                     // the user picks another port.
+                    // The flag is set before the modal box, whose message loop keeps the timer ticking.
                     if (warning == false) {
-                        MessageBox.Show(e1.Message, "Error");
                         warning = true;
+                        MessageBox.Show(e1.Message, "Error");
                     }
                 }
             }

@@ -38,7 +38,7 @@ namespace RemDisplay {
                 }
 
                 try {
-                    var val = double.Parse(num);
+                    var val = double.Parse(num, System.Globalization.CultureInfo.InvariantCulture);
                     double max = 0;
 
                     // save latest power to buffer
@@ -63,7 +63,7 @@ namespace RemDisplay {
 
                 // Generate % display on swr
                 try {
-                    var val = double.Parse(swr);
+                    var val = double.Parse(swr, System.Globalization.CultureInfo.InvariantCulture);
                     // Maps SWR 1.0 to 0 and rises toward 100: SWR 3 gives 100 - 200/4 = 50, SWR 2
                     // gives about 33.3.
                     swrbar = (val > 1.0) ? (100.0 - (200.0 / (val + 1))) : 0;
