@@ -18,8 +18,7 @@ namespace RemDisplay {
             // newly selected name.
             if (port == null || !port.IsOpen) {
                 // Reopen The Port
-                var portName = cbComPort.SelectionBoxItem.ToString();
-                port = new System.IO.Ports.SerialPort(portName, 9600);
+                port = new System.IO.Ports.SerialPort(cbComPort.SelectionBoxItem.ToString(), 9600);
                 port.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(port_DataReceived);
                 // Partial text and old power peaks from the previous port must not mix with the
                 // new stream.
